@@ -11,9 +11,9 @@ namespace Visu1
          */
         public bool flankepos(bool eingang)
         {
-            bool flanke = eingang && !eingangAlt;
+            bool steigend = eingang && !eingangAlt;
             eingangAlt = eingang;
-            return flanke;
+            return steigend;
         }
     }
 }
